@@ -93,7 +93,7 @@ public static class Scenes {
 		GameObject opponent = spline.gameObject;
 		GameObject motorbike = Make("Motorbike", opponent);
 		motorbike.AddComponent<BikeControl1>();
-		motorbike.AddComponent<Rigidbody>().isKinematic = true;
+		motorbike.AddComponent<Rigidbody>();
 		motorbike.AddComponent<AudioSource>().Play();
 		Make("Label", opponent, 0, 2).AddComponent<TextMesh>().text = "1st";
 		Box<BoxCollider>(Make("Collider Enter", opponent, 0, 0, 2), 6, 2, 1, false);
