@@ -59,7 +59,5 @@ public class UtilityTests {
 		Assert.False(Utils.isInternetConnected());
 		Application.internetReachability = NetworkReachability.ReachableViaCarrierDataNetwork;
 		Assert.True(Utils.isInternetConnected());
-		Screen.width = 960;
-		Screen.height = 640;
 	}
 }

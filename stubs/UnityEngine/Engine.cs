@@ -51,6 +51,8 @@ namespace UnityEngine {
 			Time.timeScale = 1;
 			Application.platform = RuntimePlatform.LinuxPlayer;
 			Application.internetReachability = NetworkReachability.NotReachable;
+			Screen.width = 960;
+			Screen.height = 640;
 			Application.loadedLevel = -1;
 			Application.loadedLevelName = null;
 		}
@@ -227,7 +229,6 @@ namespace UnityEngine {
 	public static class Time {
 		public static float timeScale = 1;
 		public static float deltaTime { get; internal set; }
-		public static float time { get { return (float)Engine.time; } }
 		public static float timeSinceLevelLoad { get { return (float)(Engine.time - Engine.levelStart); } }
 	}
 

@@ -31,13 +31,10 @@ namespace UnityEngine {
 		}
 
 		public Transform transform { get { return collider.transform; } }
-		public GameObject gameObject { get { return collider.gameObject; } }
 	}
 
 	public struct RaycastHit {
 		public Collider collider;
-		public float distance;
-		public Vector3 point;
 
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
@@ -99,7 +96,7 @@ namespace UnityEngine {
 				}
 				if (!inside && near <= far && near <= best) {
 					best = near;
-					hitInfo = new RaycastHit { collider = c, distance = near, point = origin + d * near };
+					hitInfo = new RaycastHit { collider = c };
 				}
 			}
 			return hitInfo.collider != null;
