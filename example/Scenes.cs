@@ -84,13 +84,13 @@ public static class Scenes {
 		Make("Position", body, 0, 2).AddComponent<TextMesh>().text = "2nd";
 
 		GameObject path = Make("Waypoints");
-		SWS.splineMove spline = Make("Opponent", null, 0, 0, OpponentStart).AddComponent<SWS.splineMove>();
+		GameObject opponent = Make("Opponent", null, 0, 0, OpponentStart);
+		SWS.splineMove spline = opponent.AddComponent<SWS.splineMove>();
 		spline.waypoints = new Transform[Track.Length];
 		for (int i = 0; i < Track.Length; i++) {
 			spline.waypoints[i] = Make("Waypoint " + i, path, Track[i].x, Track[i].y, Track[i].z).transform;
 		}
-		spline.gameObject.AddComponent<OpponentScript>().speed = 40;
-		GameObject opponent = spline.gameObject;
+		opponent.AddComponent<OpponentScript>().speed = 40;
 		GameObject motorbike = Make("Motorbike", opponent);
 		motorbike.AddComponent<BikeControl1>();
 		motorbike.AddComponent<Rigidbody>();

@@ -136,8 +136,6 @@ namespace UnityEngine {
 			foreach (GameObject go in objects.ToList()) {
 				if (!go.transform.root.gameObject.kept) go.Remove();
 			}
-			routines.RemoveAll(r => !r.owner);
-			invokes.RemoveAll(r => !r.owner);
 			Physics.overlaps.Clear();
 			levelStart = time;
 			Application.loadedLevel = index;

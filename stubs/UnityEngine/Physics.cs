@@ -82,7 +82,8 @@ namespace UnityEngine {
 			foreach (Collider c in Colliders()) {
 				float near = 0, far = float.MaxValue;
 				float[] o = { origin.x, origin.y, origin.z }, dir = { d.x, d.y, d.z };
-				float[] lo = { c.min.x, c.min.y, c.min.z }, hi = { c.max.x, c.max.y, c.max.z };
+				Vector3 min = c.min, max = c.max;
+				float[] lo = { min.x, min.y, min.z }, hi = { max.x, max.y, max.z };
 				bool inside = true;
 				for (int k = 0; k < 3 && near <= far; k++) {
 					inside &= o[k] > lo[k] && o[k] < hi[k];
