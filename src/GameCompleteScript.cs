@@ -49,6 +49,7 @@ public class GameCompleteScript : SelteMex.PELDERIXNetworkHandlerDelegate {
 			PlayerPrefs.SetInt("Selected Level", PlayerPrefs.GetInt("Selected Level")+1);
 		}else{
 			Application.LoadLevel("LevelSelectionScene");
+			return;
 		}
 		SelteMex.MelrovikAds.logScreen("Next Level Button Click");
 		GameConstants.sceneToLoad = "Level"+PlayerPrefs.GetInt("Selected Level");

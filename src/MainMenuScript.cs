@@ -58,7 +58,7 @@ public class MainMenuScript : MonoBehaviour {
 	public void StartButtonClick(){
 		audio.Play ();
 		Application.LoadLevel ("LevelSelectionScene");
-		MelrovikAds.logScreen("Rate Button click");
+		MelrovikAds.logScreen("Start Button click");
 	}
 	public void LikeItButton_OnClickListener(){
 		audio.Play ();

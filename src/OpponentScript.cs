@@ -8,7 +8,7 @@ public class OpponentScript : MonoBehaviour {
 
 	private splineMove mySpline;
 	private float timeVal, speedVal;
-	private bool isFirstLap = true;
+	private bool isFirstLap = true, isResumed;
 
 	// Use this for initialization
 	void Start () {
@@ -18,11 +18,12 @@ public class OpponentScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// The opponent waits 4 s, then resumes and accelerates by 10 per second until its path
+		// The opponent waits 4 s, then resumes once and accelerates by 10 per second until its path
 		// speed reaches speed. For example, a speed of 40 takes about 4 s.
 		if (timeVal < 4f) {
 			timeVal += 1 * Time.deltaTime;
-		} else if (timeVal >= 4f) {
+		} else if (timeVal >= 4f && !isResumed) {
+			isResumed = true;
 			timeVal = 4f;
 			mySpline.Resume();
 		}

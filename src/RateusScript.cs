@@ -68,7 +68,12 @@ public class RateusScript : MonoBehaviour {
 
     public void SendFeedbackMail(){
 
-		// Relies on a Java class in the Android build, so this only works on Android.
+		// The iPhone player sends the mail through its native sendMail plug-in; the Android player
+		// uses a Java class in the Android build.
+		if(Application.platform == RuntimePlatform.IPhonePlayer){
+			sendMail(AdNetworkID_Android.EMAIL_SUBJECT);
+			return;
+		}
 		AndroidJavaClass jc = new AndroidJavaClass("com.oas.emailcompose.EmailActivity");	
 		AndroidJavaObject jo;
 		jo = jc.CallStatic<AndroidJavaObject>("instance");

@@ -30,7 +30,8 @@ public class TimerScript : MonoBehaviour {
 				timeCount++;
 				if (timeCount > 0) {
 					timerText.text = ToMiutesSeconds ((int)timeCount);
-				}else if(timeCount >= timeOfLevel){
+				}
+				if(timeCount >= timeOfLevel){
 					gameOverDialog.SetActive (true);
 				}
 			}

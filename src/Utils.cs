@@ -56,7 +56,7 @@ public class Utils
 			float baseY = obj.localScale.y;
 			
 			float multiScale = baseX * 640.0f/960.0f * Screen.width/Screen.height; 
-			float multiScaleY = baseY * 960.0f/640.0f * Screen.width/Screen.height ;
+			float multiScaleY = baseY * 960.0f/640.0f * Screen.height/Screen.width ;
 			
 			// Only x scale and x position change; y and z stay as they are.
 			obj.localScale = new Vector3(multiScale,obj.localScale.y,obj.localScale.z);
@@ -73,7 +73,7 @@ public class Utils
 		
 		public static float getMultiObjectY(Transform obj){
 			float baseY = obj.localScale.y;
-			float multiScaleY = baseY * 960.0f/640.0f * Screen.width/Screen.height ;
+			float multiScaleY = baseY * 960.0f/640.0f * Screen.height/Screen.width ;
 			return multiScaleY;
 		}
 

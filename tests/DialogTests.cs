@@ -102,7 +102,7 @@ public class DialogTests {
 		Assert.Equal("Level4", Application.loadedLevelName);
 	}
 
-	// Job 22: nothing unlocks past level 10.
+	// Job 22: nothing unlocks past level 10, and Next goes back to level selection.
 	[Fact]
 	public void LastLevelUnlocksNothing() {
 		New();
@@ -112,6 +112,9 @@ public class DialogTests {
 		Dialog("Level Complete").SetActive(true);
 		Engine.Step();
 		Assert.Equal(10, PlayerPrefs.GetInt("Levels Unlocked"));
+		Dialog("Level Complete").GetComponent<GameCompleteScript>().NextButtonClick();
+		Engine.Step();
+		Assert.Equal("LevelSelectionScene", Application.loadedLevelName);
 	}
 
 	// Jobs 22 and 23: both dialogs pick one of five ads by Ads % 5.

@@ -118,12 +118,12 @@ public class MenuTests {
 		Assert.False(Logged("ads: logScreen Like It Button Click"));
 		Assert.False(dialog.activeSelf);
 		Assert.True(Find("Canvas").GetComponent<AudioSource>().isPlaying);
-		Application.platform = RuntimePlatform.Android;
+		Application.platform = RuntimePlatform.IPhonePlayer;
 		dialog.SetActive(true);
 		rate.notNowButton_OnClickListener();
 		Assert.Equal(0, PlayerPrefs.GetInt("rateus"));
 		Assert.True(Logged("ads: logScreen Not Now Button Click"));
-		Application.platform = RuntimePlatform.IPhonePlayer;
+		Application.platform = RuntimePlatform.Android;
 		PlayerPrefs.SetInt("rateus", 1);
 		dialog.SetActive(true);
 		rate.bugButton_OnClickListener();

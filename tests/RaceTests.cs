@@ -74,6 +74,13 @@ public class RaceTests {
 		pace.ChangeSpeed(55);
 		Engine.Run(1);
 		Assert.Equal(55f, spline.speed);
+		Load("Level1");
+		opponent = Find("Opponent").transform;
+		Engine.Run(4.5f);
+		opponent.GetComponent<OpponentScript>().Pause();
+		held = opponent.position;
+		Engine.Run(0.5f);
+		Assert.Equal(held, opponent.position);
 	}
 
 	// Job 15: laps on ray 0, re-armed by ray 2, best lap only when lower; the player finishes first.
@@ -166,7 +173,7 @@ public class RaceTests {
 		Assert.Equal("1st", theirs.text);
 	}
 
-	// Job 17.
+	// Job 17, with the game-over dialog when a lap reaches the level time.
 	[Fact]
 	public void LapClockTicksEachSecondUntilStopped() {
 		New();
@@ -177,6 +184,12 @@ public class RaceTests {
 		Find("TimeText").SendMessage("StopTimer");
 		Engine.Run(2);
 		Assert.Equal("01:01", Text("TimeText"));
+		PlayerPrefs.SetInt("Level Time", 3);
+		Load("Level1");
+		Engine.Run(1.5f);
+		Assert.False(Dialog("Level Failed").activeSelf);
+		Engine.Run(1);
+		Assert.True(Dialog("Level Failed").activeSelf);
 	}
 
 	// Job 18.

@@ -53,6 +53,7 @@ public class UtilityTests {
 		Utils.makeMultiresObject(t);
 		Assert.Equal(3.5556f, t.localScale.x, 3);
 		Assert.Equal(2f, t.localScale.y);
+		Assert.Equal(1.6875f, Utils.getMultiObjectY(t), 3);
 		Assert.False(new Utils().isBackKeyPressed());
 		Engine.keysDown.Add(KeyCode.Escape);
 		Assert.True(new Utils().isBackKeyPressed());
